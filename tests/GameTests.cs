@@ -161,11 +161,13 @@ public class GameTests {
 	public void ACrashSoundsReturnsBothCarsToTheirPoolsAndCostsTwoLifePoints() {
 		Controller controller = Play();
 		controller.us[1].gameObject.SetActive(true);
+		NoisesManager noises = controller.us[0].noisesManager;
+		noises.collisionClip = new[] { noises.collisionClip[0] };
 		Run("button Light2", "wait 4.5");
 		Unit carX = Units(controller.us[0])[0], carZ = Units(controller.us[1])[0];
 		Assert.False(carX.gameObject.activeSelf);
 		Assert.False(carZ.gameObject.activeSelf);
-		Assert.Equal(2, Lines("Sound: crash"));
+		Assert.Equal(2, Lines("Sound: crash1"));
 		Assert.Equal(8, controller.playerLifePoint);
 	}
 
