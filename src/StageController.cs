@@ -36,9 +36,7 @@ public class StageController : MonoBehaviour
 
     void Start()
     {
-        // Timer starts at 300, so on the first frame every event up to 260 is due, and one runs
-        // per frame in order.
-        timer = 300;
+        timer = 0;
     }
 
     void Update()

@@ -101,6 +101,22 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ASpawnZoneStaysTakenUntilTheLastUnitInItLeaves() {
+		Controller controller = Play();
+		UnitSpawner spawner = controller.us[1];
+		PathLimit zone = spawner.spawnZone[0];
+		Unit[] cars = Units(spawner);
+		cars[0].transform.position = spawner.spawnPos[0] + new Vector3(0, 0, 0.5f);
+		cars[1].transform.position = spawner.spawnPos[0] - new Vector3(0, 0, 1.6f);
+		cars[0].gameObject.SetActive(true);
+		cars[1].gameObject.SetActive(true);
+		Run("wait 0.8");
+		Assert.False(zone.empty);
+		Run("wait 0.5");
+		Assert.True(zone.empty);
+	}
+
+	[Fact]
 	public void AUnitReachingTheFarEndScoresAndGoesBackToThePool() {
 		Controller controller = Play();
 		Unit car = Units(controller.us[0])[0];
