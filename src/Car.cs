@@ -78,10 +78,10 @@ public class Car : MonoBehaviour {
 					}
 				}
 				else if(colliderTag == "TrafficLight"){
-					SignalCollider trafficLightController = hitInfo.collider.gameObject.GetComponent<SignalCollider>();
+					SignalCollider signal = hitInfo.collider.gameObject.GetComponent<SignalCollider>();
 					// Any TrafficLight collider is obeyed whatever its unitType. The car resumes
 					// only from a full stop.
-					if(trafficLightController.stop ==  true)
+					if(signal.stop)
 						currentCarSpeed = 0;
 					else if(currentCarSpeed == 0)
 						currentCarSpeed = carSpeed;

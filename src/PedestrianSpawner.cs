@@ -27,9 +27,9 @@ public class PedestrianSpawner : MonoBehaviour
     void Start()
     {
         people = new Queue<GameObject>();
-        foreach (Transform car in pedestrianSet.transform) {
-            if (car.tag == "Pedestrian") {
-                people.Enqueue(car.gameObject);
+        foreach (Transform obj in pedestrianSet.transform) {
+            if (obj.tag == "Pedestrian") {
+                people.Enqueue(obj.gameObject);
             }
         }
     }

@@ -74,11 +74,11 @@ public class Unit : MonoBehaviour {
 				colliderTag = hitInfo.collider.tag;
 				//If he hit something and is not mad, set his speed to the obstacle speed either if it's an unit or the traffic light
 				if(colliderTag == gameObject.tag){
-					Unit car = hitInfo.collider.gameObject.GetComponent<Unit>();
+					Unit unit = hitInfo.collider.gameObject.GetComponent<Unit>();
 					// Slows only for a slower unit moving on the same axis. Crossing units are
 					// ignored here.
-					if(car.GetSpeed() < currentSpeed && car.xDirection == xDirection){
-						currentSpeed = car.GetSpeed();
+					if(unit.GetSpeed() < currentSpeed && unit.xDirection == xDirection){
+						currentSpeed = unit.GetSpeed();
 						speedHasChanged = true;
 					}
 				}
