@@ -4,7 +4,6 @@ public class BackgroundSound : MonoBehaviour {
 	public AudioClip[] clip;
 	
 	private bool pauseSong;
-	private int index;
 	
 	// Use this for initialization
 	void Start () 

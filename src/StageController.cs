@@ -43,8 +43,7 @@ public class StageController : MonoBehaviour
     {
         timer += Time.deltaTime;
         // Whole seconds of the timer are shown.
-        int min = (int)timer;
-        seconds.text = min.ToString();
+        seconds.text = ((int)timer).ToString();
         
         if (thereIsEvents) {
             if (eventIndex < eventTime.Length) {
